@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using SmartLocalization;
 using UnityEngine.UI;
 using DG.Tweening;
 using TextFx;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using Sample;
 using UnityEngine.UI;
 
 /// <summary>

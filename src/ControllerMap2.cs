@@ -91,9 +91,9 @@ public class ControllerMap2 : MonoBehaviour
     private void Start()
     {
         anim = GetComponent<Animator>();
-        // The restored bags get the lstItem[7] sprite, not lstSprAfter[0]. HaveChuaLong and
-        // HaveTuiLong write SOTUI, not SOTUILONG, so this read does not see their counts.
-        countTuiLong = PlayerPrefs.GetInt("SOTUILONG");
+        // The restored bags get the lstItem[7] sprite, not lstSprAfter[0]. SOTUI is the key that
+        // every writer of the bag count writes.
+        countTuiLong = PlayerPrefs.GetInt("SOTUI");
         for (int i = 0; i < countTuiLong; i++)
         {
             this.gameObject.GetComponent<PlayerController>().listItems[6].transform.GetChild(i).gameObject.SetActive(true);
@@ -121,8 +121,7 @@ public class ControllerMap2 : MonoBehaviour
     }
 
     /// <summary>
-    /// Never reset, so every call to checkThungCanhBeNuoc adds to the previous total. Two calls
-    /// with 2 matching bins save 4.
+    /// Recounted from zero on every call to checkThungCanhBeNuoc.
     /// </summary>
     private int countthung;
 
@@ -131,6 +130,7 @@ public class ControllerMap2 : MonoBehaviour
     /// </summary>
     public void checkThungCanhBeNuoc()
     {
+        countthung = 0;
         foreach (GameObject obj in lsThungcanhbe)
         {
             if (obj.activeInHierarchy && obj.GetComponent<SpriteRenderer>().sprite.name == "item_23")

@@ -64,7 +64,9 @@ public partial class PlayerController : MonoBehaviour
 			}
             else if (dem == 4)
             {
-				
+				// dem already equals the target index 4, so a 0.1 s hop is enough before taking
+				// the item.
+				map1.Append(transform.DOMove(lstPosMap1[4].position, 0.1f)).SetEase(Ease.Linear).InsertCallback(0.1f, goChangeItem);
 			}
             else if (dem == 22)
             {

@@ -189,8 +189,8 @@ public class ShopController : MonoBehaviour
                     }
                     break;
                 case 2:
-                    // soSuaActive is the value counted at Start and kept here, not recounted, so
-                    // it relies on this class being the only thing changing milk.
+                    // Recounted from the scene first, as the bags are; zero bottles means no sale.
+                    checkMilkActive();
                     if (soSuaActive > 0)
                     {
 

@@ -222,7 +222,7 @@ public class UIController : MonoBehaviour
 
     /// <summary>
     /// Opening the shop freezes both Unity time and the custom timers, and it blocks item clicks
-    /// until btnClose. Missing counts read as 0. lstText[2] is not filled here.
+    /// until btnClose. Missing counts read as 0.
     /// </summary>
     public void ShowShop()
     {
@@ -233,6 +233,7 @@ public class UIController : MonoBehaviour
         lstText[0].text = "" + soCUU;
         lstText[1].text = "" + soSua;
         lstText[3].text = "" + soBao;
+        lstText[2].text = "" + PlayerPrefs.GetInt("KEY_SOLENACTIVE");
         pnShop.SetActive(true);
         TimeRotationControl.timeIncrease = 0;
         TimetoPlay.timeIncrease = 0;

@@ -233,6 +233,7 @@ public class ItemManager : MonoBehaviour {
                             if (nhanvat.GetComponent<PlayerController>().KEY_ITEM_FOLLOW_CHARACTER != "tuilong") {
                                 for (int i = 0; i < 16; i++) {
                                     if (gmTui.transform.GetChild(i).gameObject.activeInHierarchy == true) {
+                                        theplayer.isTakeBag = true;
                                         theplayer.PickBag();
                                         break;
                                     }

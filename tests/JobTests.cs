@@ -77,6 +77,12 @@ public class JobTests : GameTest
         Carries("nuoc", "nuoc");
         Assert.Equal(Pos(2), Player.transform.position);
         Assert.True(Asks(2));
+
+        // The same while he is on his way to take a stored wool bag: he is not sent off to the water.
+        Day2(("SOTUI", 1));
+        Tap("nendatduoi", 0.5f);
+        Tap("chaunuoc");
+        Assert.Equal(Pos(4), Player.transform.position);
     }
 
     [Fact]

@@ -77,7 +77,6 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
-        public T[] GetComponentsInChildren<T>() where T : class => gameObject.GetComponentsInChildren<T>();
     }
 
     public class Behaviour : Component
@@ -132,7 +131,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public void Rotate(Vector3 eulers) { eulerAngles += eulers; }
     }
@@ -235,7 +233,6 @@ namespace UnityEngine
         public readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         public void SetBool(string name, bool value) { bools[name] = value; }
-        public bool GetBool(string name) => bools.TryGetValue(name, out bool value) && value;
         public void SetFloat(string name, float value) { floats[name] = value; }
     }
 
@@ -253,7 +250,6 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1;
-        public static float time => (float)Engine.scaledTime;
     }
 
     /// <summary>Integer settings kept in a file, key=value a line, read back by the next run.</summary>

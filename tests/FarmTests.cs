@@ -6,7 +6,7 @@ using Xunit;
 
 public class FarmTests : GameTest
 {
-    static float RequestFill(int sheep) => Get<Image>("mission" + sheep).GetComponentsInChildren<Image>()[1].fillAmount;
+    static float RequestFill(int sheep) => Obj("mission" + sheep).GetComponentsInChildren<Image>()[1].fillAmount;
 
     [Fact]
     public void MapOneStartRestoresTheSavedFarm()
@@ -19,7 +19,7 @@ public class FarmTests : GameTest
         Assert.Equal("42", Text("txtMoney"));
         Assert.Equal(new[] { true, true, true, true, false, false }, Enumerable.Range(1, 6).Select(i => Shown("cuu" + i)));
         Assert.Equal(new[] { true, true, true, true, false, false }, Enumerable.Range(1, 6).Select(i => Shown("mission" + i)));
-        Assert.Equal("req0", Get<Image>("mission1").GetComponentsInChildren<Image>()[3].overrideSprite.name);
+        Assert.Equal("req0", Obj("mission1").GetComponentsInChildren<Image>()[3].overrideSprite.name);
         Assert.Equal(2, ActiveChildren("ban"));
         Assert.Equal(new[] { true, true, false }, new[] { "bao0", "bao1", "bao2" }.Select(Shown));
         Assert.Equal(2, ActiveChildren("nendatduoi"));
@@ -48,7 +48,7 @@ public class FarmTests : GameTest
         Assert.Equal("washok", Player.KEY_WOOL);
         Tap("thungdatphoi1");
         Tap("datphoi2", 20);
-        float half = Get<Image>("timeDry").GetComponentsInChildren<Image>()[1].fillAmount;
+        float half = Obj("timeDry").GetComponentsInChildren<Image>()[1].fillAmount;
         Assert.InRange(half, 0.4f, 0.8f);
         Assert.False(Shown("star1"));
         Engine.Run(19);

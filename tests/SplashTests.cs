@@ -16,7 +16,9 @@ public class SplashTests : GameTest
         Assert.Equal(1, Get<Image>("loadingBar").fillAmount);
         Assert.False(Shown("sparkle"));
         Assert.Equal("Splash", Engine.scene);
-        Engine.Run(1.2f);
+        Engine.Run(0.5f);
+        Assert.InRange(Get<UnityEngine.SpriteRenderer>("logo").color.a, 0.2f, 0.8f);
+        Engine.Run(0.7f);
         Assert.Equal("Menu", Engine.scene);
     }
 }

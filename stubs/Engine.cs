@@ -90,7 +90,16 @@ namespace UnityEngine.SceneManagement
             Call(b, "Awake");
         }
 
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+
+        /// <summary>The message method of that name, private or public, looked up once per type.</summary>
         internal static MethodInfo Method(Type type, string name)
+        {
+            if (!methods.TryGetValue((type, name), out MethodInfo found)) methods[(type, name)] = found = Lookup(type, name);
+            return found;
+        }
+
+        static MethodInfo Lookup(Type type, string name)
         {
             for (; type != null && type != typeof(MonoBehaviour); type = type.BaseType)
             {

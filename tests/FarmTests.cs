@@ -19,7 +19,7 @@ public class FarmTests : GameTest
         Assert.Equal("42", Text("txtMoney"));
         Assert.Equal(new[] { true, true, true, true, false, false }, Enumerable.Range(1, 6).Select(i => Shown("cuu" + i)));
         Assert.Equal(new[] { true, true, true, true, false, false }, Enumerable.Range(1, 6).Select(i => Shown("mission" + i)));
-        Assert.Equal("req0", Obj("mission1").GetComponentsInChildren<Image>()[3].overrideSprite.name);
+        Assert.Equal("req0", Request(1));
         Assert.Equal(2, ActiveChildren("ban"));
         Assert.Equal(new[] { true, true, false }, new[] { "bao0", "bao1", "bao2" }.Select(Shown));
         Assert.Equal(2, ActiveChildren("nendatduoi"));

@@ -71,6 +71,7 @@ public abstract class GameTest : IDisposable
 
     protected static PlayerController Player => Get<PlayerController>("NhanVat");
     protected static Vector3 Pos(int i) => Obj("pos" + i).transform.position;
+    protected static string Request(int sheep) => Obj("mission" + sheep).transform.GetChild(2).GetComponent<UnityEngine.UI.Image>().overrideSprite.name;
     protected static int ActiveChildren(string name) => Obj(name).GetComponentsInChildren<Transform>().Length - 1;
     protected static string Text(string name) => Get<UnityEngine.UI.Text>(name).text;
 

@@ -7,7 +7,6 @@ using Xunit;
 public class JobTests : GameTest
 {
     static string Hand(int i) => Obj("hand" + i).GetComponent<SpriteRenderer>().sprite?.name;
-    static string Request(int sheep) => Obj("mission" + sheep).transform.GetChild(2).GetComponent<Image>().overrideSprite.name;
     static bool Asks(int sheep) => Obj("mission" + sheep).activeSelf;
 
     static void Carries(string key, string sprite)

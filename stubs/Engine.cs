@@ -242,11 +242,16 @@ namespace UnityEngine.SceneManagement
             var parts = new List<string> { go.name };
             if (!go.activeSelf) parts.Add("(inactive)");
             if (go.transform.position != new Vector3(0, 0, 0)) parts.Add("at " + go.transform.position);
+            if (go.transform.localScale != new Vector3(1, 1, 1)) parts.Add("scale " + go.transform.localScale);
+            if (go.transform.eulerAngles != new Vector3(0, 0, 0)) parts.Add("turned " + go.transform.eulerAngles);
             foreach (Component c in go.components)
                 switch (c)
                 {
                     case SpriteRenderer r:
                         parts.Add("sprite " + (r.sprite?.name ?? "none") + (r.color.a < 1 ? $" alpha {r.color.a:0.##}" : ""));
+                        break;
+                    case Renderer r:
+                        parts.AddRange(r.materials.SelectMany(m => m.offsets).Select(o => "offset " + o.Key + " " + o.Value));
                         break;
                     case Image img:
                         parts.Add("image " + ((img.overrideSprite ?? img.sprite)?.name ?? "blank") + (img.fillAmount < 1 ? $" fill {img.fillAmount:0.###}" : "")
@@ -269,6 +274,9 @@ namespace UnityEngine.SceneManagement
                         break;
                     case AudioSource s when s.isPlaying:
                         parts.Add("playing");
+                        break;
+                    case Camera cam when cam.aspect != 0:
+                        parts.Add($"aspect {cam.aspect:0.##}");
                         break;
                 }
             text.Append(new string(' ', depth * 2)).AppendLine(string.Join(" ", parts));

@@ -39,8 +39,9 @@ public class TimetoPlay : MonoBehaviour
         Image[] imgs = this.gameObject.GetComponentsInChildren<Image>();
         imgs[1].fillAmount += timeIncrease;
 
-        // fillAmount is clamped at 1, so once full this branch runs again on every frame.
-        if (imgs[1].fillAmount == 1)
+        // fillAmount is clamped at 1; the open lose panel keeps this branch from running again on
+        // every frame.
+        if (imgs[1].fillAmount == 1 && !pnOver.activeSelf)
         {
             MyAdvertisement.ShowFullNormal();
 

@@ -95,7 +95,7 @@ public class UIController : MonoBehaviour
     }
     /// <summary>
     /// Both custom timer rates and Time.timeScale go to zero. ResumeGame and btnClose restore the
-    /// same pair of rates (0.00025 and 1.5e-05), so change them together.
+    /// same pair of rates (0.00025, in Map 1 only, and 1.5e-05), so change them together.
     /// </summary>
     public void PauseGame()
     {
@@ -133,7 +133,10 @@ public class UIController : MonoBehaviour
         {
             thePlayer.GetComponent<StarManager>().txt_Full.SetActive(true);
         }
-        TimeRotationControl.timeIncrease = 0.00025f;
+        if (inMap1)
+        {
+            TimeRotationControl.timeIncrease = 0.00025f;
+        }
         TimetoPlay.timeIncrease = 1.5e-05f;
         Time.timeScale = 1.0f;
         if (soundState == 1)
@@ -254,7 +257,10 @@ public class UIController : MonoBehaviour
         Time.timeScale = 1.0f;
         pnShop.SetActive(false);
         thePlayer.GetComponent<StarManager>().txt_Full.SetActive(false);
-        TimeRotationControl.timeIncrease = 0.00025f;
+        if (inMap1)
+        {
+            TimeRotationControl.timeIncrease = 0.00025f;
+        }
         TimetoPlay.timeIncrease = 1.5e-05f;
         data.KEYSHOPBUY_SOCUU = 0;
         data.KEYSHOPBUY_SOSUA = 0;
@@ -338,6 +344,7 @@ public class UIController : MonoBehaviour
             }
             inMap2 = true;
             inMap1 = false;
+            inMap3 = false;
 
             int checkHD = PlayerPrefs.GetInt("CHECKHD");
             if (checkHD != 0)
@@ -488,6 +495,7 @@ public class UIController : MonoBehaviour
             }
             inMap1 = true;
             inMap2 = false;
+            inMap3 = false;
             int checkHD = PlayerPrefs.GetInt("CHECKHD");
             if (checkHD != 0)
             {

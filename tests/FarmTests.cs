@@ -102,6 +102,10 @@ public class FarmTests : GameTest
         Engine.Run(10);
         Assert.Equal(filled, RequestFill(1));
         Assert.False(Get<Image>("icon").enabled);
+        Press("btnPause");
+        Press("btnResume");
+        Engine.Run(10);
+        Assert.Equal(filled, RequestFill(1));
         Press("btnMap1");
         Engine.Run(10);
         Assert.True(RequestFill(1) > filled + 0.1f);

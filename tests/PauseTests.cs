@@ -60,8 +60,8 @@ public class PauseTests : GameTest
         Assert.False(Shown("pnOver"));
         Engine.Run(15);
         Assert.True(Shown("pnOver"));
-        Assert.True(Wrote("sound: Thua"));
-        Assert.True(Wrote("ad: a full-screen ad would show here"));
+        Assert.Single(Engine.Output, l => l == "sound: Thua");
+        Assert.Single(Engine.Output, l => l == "ad: a full-screen ad would show here");
         Press("btnOver");
         Assert.Equal("Menu", Engine.scene);
         Assert.Equal(0, PlayerPrefs.GetInt("SOTIEN"));

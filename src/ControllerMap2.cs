@@ -702,20 +702,19 @@ public class ControllerMap2 : MonoBehaviour
                         .gameObject.SetActive(true);
                     this.gameObject.GetComponent<PlayerController>().listItems[6].gameObject.transform.GetChild(i)
                         .gameObject.GetComponent<SpriteRenderer>().sprite = lstSprAfter[0];
+
+                    // The hands are emptied once the wool is stored. If all 16 are active, the
+                    // count is not changed and the wool stays carried.
+                    this.gameObject.GetComponent<PlayerController>().KEY_ITEM_FOLLOW_CHARACTER = string.Empty;
+                    this.gameObject.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite =
+                        this.gameObject.GetComponent<PlayerController>().lstItem[6];
+                    this.gameObject.transform.GetChild(1).gameObject.GetComponent<SpriteRenderer>().sprite =
+                        this.gameObject.GetComponent<PlayerController>().lstItem[6];
+                    this.gameObject.GetComponent<PlayerController>().KEY_WOOL = "HAVEWOOL";
+                    this.gameObject.GetComponent<PlayerController>().haveChauLong = false;
                     break;
                 }
-
-                // This runs for each filled slot passed before an empty one is found. If all 16
-                // are active, the count is not changed.
-                this.gameObject.GetComponent<PlayerController>().KEY_ITEM_FOLLOW_CHARACTER = string.Empty;
-                this.gameObject.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite =
-                    this.gameObject.GetComponent<PlayerController>().lstItem[0];
-                this.gameObject.transform.GetChild(1).gameObject.GetComponent<SpriteRenderer>().sprite =
-                    this.gameObject.GetComponent<PlayerController>().lstItem[0];
             }
-
-            this.gameObject.GetComponent<PlayerController>().KEY_WOOL = "HAVEWOOL";
-            this.gameObject.GetComponent<PlayerController>().haveChauLong = false;
         }
     }
 

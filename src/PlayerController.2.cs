@@ -35,7 +35,7 @@ public partial class PlayerController : MonoBehaviour
 				// SetEase is called on the Sequence that Append returns, so it sets the easing of
 				// the whole sequence, not of one leg. Repeating Linear after every leg leaves the
 				// result unchanged.
-				map1.Append(transform.DOMove(lstPosMap1[1].position, 1)).SetEase(Ease.Linear).InsertCallback(1,()=>{hoanThanhchang1(-1, -1);}).Append(transform.DOMove(lstPosMap1[4].position, 1.3f)).SetEase(Ease.Linear).InsertCallback(2, goChangeItem);
+				map1.Append(transform.DOMove(lstPosMap1[1].position, 1)).SetEase(Ease.Linear).InsertCallback(1,()=>{hoanThanhchang1(-1, -1);}).Append(transform.DOMove(lstPosMap1[4].position, 1.3f)).SetEase(Ease.Linear).InsertCallback(2.3f, goChangeItem);
 			}
 			else if (dem == 2)
 			{

@@ -320,9 +320,8 @@ public partial class PlayerController : MonoBehaviour
             case 22:
                 hoanThanhchang1(-1, -1);
 
-                // The move takes 1s but goChangeItem is inserted at 0.1s, so it fires almost at
-                // the start of the walk.
-                mSequenceShare.Append(transform.DOMove(lstPosMap1[8].position, 1f)).SetEase(Ease.Linear).InsertCallback(0.1f,
+                // The move takes 1s and goChangeItem is inserted at 1s, when the character arrives.
+                mSequenceShare.Append(transform.DOMove(lstPosMap1[8].position, 1f)).SetEase(Ease.Linear).InsertCallback(1,
                     () =>
                     {
                         goChangeItem();

@@ -275,12 +275,11 @@ public partial class PlayerController : MonoBehaviour {
 		case 0:
 			hoanThanhchang1 (0, -1);
 			// Each InsertCallback time equals the summed durations up to that leg. Here the legs
-			// take 1 s and 1.3 s, so the facing change fires at 1 s, and goChangeItem, set at 2 s,
-			// fires before the 2.3 s walk ends. If a leg length changes, these times must change
-			// with it.
+			// take 1 s and 1.3 s, so the facing change fires at 1 s, and goChangeItem at 2.3 s,
+			// when the walk ends. If a leg length changes, these times must change with it.
 			mySequence.Append (transform.DOMove (lstPosMap1 [1].position, 1f)).SetEase (Ease.Linear).InsertCallback (1f, () => {
 				hoanThanhchang1 (-1, -1);
-			}).Append (transform.DOMove(lstPosMap1[4].position,1.3f)).SetEase(Ease.Linear).InsertCallback(2f, goChangeItem);
+			}).Append (transform.DOMove(lstPosMap1[4].position,1.3f)).SetEase(Ease.Linear).InsertCallback(2.3f, goChangeItem);
 
 			break;
 		//go to bottle (no mission) and back to position bag(bottom)

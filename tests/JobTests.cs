@@ -95,7 +95,10 @@ public class JobTests : GameTest
         Assert.Equal("req1", Request(4));
         Serve("binhsuarong", 4);
         Carries("binhsua", "sua");
-        Tap("ban");
+        // From sheep 4 the walk to the table takes 1 s; the milk is put down on arrival.
+        Tap("ban", 0.5f);
+        Carries("binhsua", "sua");
+        Engine.Run(1);
         Carries("batrong", "tayrong");
         Assert.Equal(1, ActiveChildren("ban"));
         Assert.Equal(1, PlayerPrefs.GetInt("KEY_SOSUAACTIVE"));
@@ -136,5 +139,17 @@ public class JobTests : GameTest
         Carries("tuilong", "tuilong");
         Assert.Equal(0, ActiveChildren("nendatduoi"));
         Assert.Equal(0, PlayerPrefs.GetInt("SOTUI"));
+    }
+
+    [Fact]
+    public void ShornWoolTakenToMapTwoIsFiledAsABagAndLeavesTheHands()
+    {
+        Day2();
+        foreach (string item in new[] { "chaunuoc", "thucan", "binhsuarong", "chaukeo" }) Serve(item, 3);
+        Carries("chaulong", "chaulong");
+        Press("btnMap2");
+        Carries("", "tayrong");
+        Assert.Equal(1, ActiveChildren("nendatduoi"));
+        Assert.Equal(1, PlayerPrefs.GetInt("SOTUI"));
     }
 }

@@ -23,9 +23,7 @@ public class Cuu2Controller : MonoBehaviour
 
     public void RandomShowMission()
     {
-        // Read but never used. bienPhu always starts at 0, so the saved progress is not restored.
-        int i = PlayerPrefs.GetInt("valueMissionCuu2");
-
+        // bienPhu always starts at 0, so the saved progress is not restored.
         mission.SetActive(true);
         Image[] imgColor = mission.GetComponentsInChildren<Image>();
 

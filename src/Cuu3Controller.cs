@@ -20,7 +20,6 @@ public class Cuu3Controller : MonoBehaviour {
     }
 
     public void RandomShowMission() {
-        int soD = PlayerPrefs.GetInt("valueMissionCuu3");
         mission.SetActive(true);
         Image[] images = mission.GetComponentsInChildren<Image>();
         // bienPhu runs 0 to 5 and then wraps, so mangcv needs at least six entries; after the

@@ -21,7 +21,6 @@ public class Cuu4Controller : MonoBehaviour {
     }
 
     public void RandomShowMission() {
-        int soD = PlayerPrefs.GetInt("valueMissionCuu4");
         mission.SetActive(true);
         Image[] images = mission.GetComponentsInChildren<Image>();
         // Wraps after index 5, so mangcv needs at least six entries.

@@ -19,7 +19,6 @@ public class Cuu5Controller : MonoBehaviour {
     }
 
     public void RandomShowMission() {
-        int soD = PlayerPrefs.GetInt("valueMissionCuu5");
         mission.SetActive(true);
         Image[] images = mission.GetComponentsInChildren<Image>();
         // Wraps after index 5, so mangcv needs at least six entries.

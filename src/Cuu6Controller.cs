@@ -19,7 +19,6 @@ public class Cuu6Controller : MonoBehaviour {
     }
 
     public void RandomShowMission() {
-        int soD = PlayerPrefs.GetInt("valueMissionCuu6");
         mission.SetActive(true);
         Image[] images = mission.GetComponentsInChildren<Image>();
         // Wraps after index 5, so mangcv needs at least six entries.

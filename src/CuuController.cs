@@ -3,8 +3,8 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 
 /// <summary>
-/// Cycles the first sheep's requests; unlike the numbered controllers, checkDEm and bienPhu are per
-/// instance here, and only KEY_ITEM is static.
+/// Cycles the first sheep's requests; unlike the numbered controllers, checkDEm is per instance
+/// here; KEY_ITEM is static.
 /// </summary>
 public class CuuController : MonoBehaviour {
     public Sprite[] lstItemsNeed;
@@ -31,7 +31,6 @@ public class CuuController : MonoBehaviour {
 
     }
     public void RandomShowMission() {
-        int soD = PlayerPrefs.GetInt("valueMissionCuu1");
         mission.SetActive(true);
         Image[] images = mission.GetComponentsInChildren<Image>();
         if (bienPhu > 5) {

@@ -17,7 +17,6 @@ public class Loading : MonoBehaviour {
         // Exact equality only holds because Image clamps fillAmount at 1; once full, this loads
         // Map1 again on every frame until the scene changes.
         if (processBar.fillAmount == 1) {
-            int day = PlayerPrefs.GetInt("CHECKHD");
             Application.LoadLevel("Map1");
         }
         percent.text = (processBar.fillAmount * 100).ToString("f0");

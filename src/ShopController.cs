@@ -2,8 +2,8 @@ using System.Collections;
 using UnityEngine;
 using TextFx;
 /// <summary>
-/// Shop: buying adds coins and selling removes them (the method names are swapped); counts are kept
-/// in PlayerPrefs.
+/// Shop: selling (OnMouseDown) adds coins and buying (OnMouseSell) spends them, so the method names
+/// are swapped; counts are kept in PlayerPrefs.
 /// </summary>
 public class ShopController : MonoBehaviour
 {
@@ -35,10 +35,10 @@ public class ShopController : MonoBehaviour
 
         // UI text slots are 0 sheep, 1 milk, 2 wool, 3 bags; note that 2 and 3 are not in list
         // order.
-        ui.GetComponent<UIController>().lstText[0].text = ("" + soCuuActive);
-        ui.GetComponent<UIController>().lstText[1].text = ("" + soSuaActive);
-        ui.GetComponent<UIController>().lstText[3].text = ("" + soBaoActive);
-        ui.GetComponent<UIController>().lstText[2].text = ("" + soLenActive);
+        ui.GetComponent<UIController>().lstText[0].text = "" + soCuuActive;
+        ui.GetComponent<UIController>().lstText[1].text = "" + soSuaActive;
+        ui.GetComponent<UIController>().lstText[3].text = "" + soBaoActive;
+        ui.GetComponent<UIController>().lstText[2].text = "" + soLenActive;
     }
     /// <summary>
     /// Counts active sheep and saves the count; this is the source for the other sheep checks.
@@ -70,8 +70,8 @@ public class ShopController : MonoBehaviour
         PlayerPrefs.Save();
     }
     /// <summary>
-    /// Unlike the sheep and milk checks, this does not save; KEY_SOBAOACTIVE is written only in the
-    /// trade branches.
+    /// Unlike the sheep and milk checks, this does not save; in this class KEY_SOBAOACTIVE is written
+    /// only in the trade branches.
     /// </summary>
     public void checkBaoActive()
     {
@@ -173,10 +173,10 @@ public class ShopController : MonoBehaviour
                                 PlayerPrefs.SetInt("KEY_SOCUUACTIVE", soCuuActive);
                                 PlayerPrefs.Save();
                                 data.GetComponent<DataManager>().soTien = data.GetComponent<DataManager>().soTien + 20;
-                                ui.GetComponent<UIController>().lstText[0].text = ("" + soCuuActive);
+                                ui.GetComponent<UIController>().lstText[0].text = "" + soCuuActive;
                                 PlayerPrefs.SetInt("SOTIEN", data.GetComponent<DataManager>().soTien);
                                 PlayerPrefs.Save();
-                                data.GetComponent<DataManager>().txt_money.text = ("" + PlayerPrefs.GetInt("SOTIEN"));
+                                data.GetComponent<DataManager>().txt_money.text = "" + PlayerPrefs.GetInt("SOTIEN");
                                 break;
                             }
                         }
@@ -206,12 +206,12 @@ public class ShopController : MonoBehaviour
                         PlayerPrefs.SetInt("KEY_SOSUAACTIVE", soSuaActive);
                         PlayerPrefs.Save();
                         print(PlayerPrefs.GetInt("KEY_SOCUUACTIVE"));
-                        ui.GetComponent<UIController>().lstText[1].text = ("" + soSuaActive);
+                        ui.GetComponent<UIController>().lstText[1].text = "" + soSuaActive;
                         data.GetComponent<DataManager>().soTien = data.GetComponent<DataManager>().soTien + 10;
                         PlayerPrefs.SetInt("SOTIEN", data.GetComponent<DataManager>().soTien);
                         PlayerPrefs.Save();
                         print(data.GetComponent<DataManager>().soTien);
-                        data.GetComponent<DataManager>().txt_money.text = ("" + PlayerPrefs.GetInt("SOTIEN"));
+                        data.GetComponent<DataManager>().txt_money.text = "" + PlayerPrefs.GetInt("SOTIEN");
                     }
                     break;
                 case 3:
@@ -233,10 +233,10 @@ public class ShopController : MonoBehaviour
                         PlayerPrefs.Save();
 
                         data.GetComponent<DataManager>().soTien = data.GetComponent<DataManager>().soTien + 15;
-                        ui.GetComponent<UIController>().lstText[3].text = ("" + soBaoActive);
+                        ui.GetComponent<UIController>().lstText[3].text = "" + soBaoActive;
                         PlayerPrefs.SetInt("SOTIEN", data.GetComponent<DataManager>().soTien);
                         PlayerPrefs.Save();
-                        data.GetComponent<DataManager>().txt_money.text = ("" + PlayerPrefs.GetInt("SOTIEN"));
+                        data.GetComponent<DataManager>().txt_money.text = "" + PlayerPrefs.GetInt("SOTIEN");
                     }
                     break;
                 case 4:
@@ -250,10 +250,10 @@ public class ShopController : MonoBehaviour
                         PlayerPrefs.Save();
 
                         data.GetComponent<DataManager>().soTien = data.GetComponent<DataManager>().soTien + 15;
-                        ui.GetComponent<UIController>().lstText[2].text = ("" + soLenActive);
+                        ui.GetComponent<UIController>().lstText[2].text = "" + soLenActive;
                         PlayerPrefs.SetInt("SOTIEN", data.GetComponent<DataManager>().soTien);
                         PlayerPrefs.Save();
-                        data.GetComponent<DataManager>().txt_money.text = ("" + PlayerPrefs.GetInt("SOTIEN"));
+                        data.GetComponent<DataManager>().txt_money.text = "" + PlayerPrefs.GetInt("SOTIEN");
                     }
                     break;
             }
@@ -313,9 +313,9 @@ public class ShopController : MonoBehaviour
                                 data.GetComponent<DataManager>().soTien = data.GetComponent<DataManager>().soTien - 30;
                                 PlayerPrefs.SetInt("SOTIEN", data.GetComponent<DataManager>().soTien);
                                 PlayerPrefs.Save();
-                                data.GetComponent<DataManager>().txt_money.text = ("" + PlayerPrefs.GetInt("SOTIEN"));
-                                ui.GetComponent<UIController>().lstText[0].text = ("" + soCuuActive);
-                                ui.GetComponent<UIController>().lstText[6].text = ("N");
+                                data.GetComponent<DataManager>().txt_money.text = "" + PlayerPrefs.GetInt("SOTIEN");
+                                ui.GetComponent<UIController>().lstText[0].text = "" + soCuuActive;
+                                ui.GetComponent<UIController>().lstText[6].text = "N";
                                 break;
                             }
                         }
@@ -324,11 +324,10 @@ public class ShopController : MonoBehaviour
                     break;
                 case 3:
                     soBaoActive = PlayerPrefs.GetInt("KEY_SOBAOACTIVE");
-                    int soTien3 = PlayerPrefs.GetInt("SOTIEN");
                     // Bags are capped at 3; reaching or already being at 3 plays the full message.
                     if (soBaoActive < 3)
                     {
-                        if (soTien3 > 15)
+                        if (PlayerPrefs.GetInt("SOTIEN") > 15)
                         {
                             for (int i = 0; i < theplayer.GetComponent<StarManager>().listBao.Length; i++)
                             {
@@ -338,11 +337,11 @@ public class ShopController : MonoBehaviour
                                     soBaoActive++;
                                     PlayerPrefs.SetInt("KEY_SOBAOACTIVE", soBaoActive);
                                     PlayerPrefs.Save();
-                                    ui.GetComponent<UIController>().lstText[3].text = ("" + soBaoActive);
+                                    ui.GetComponent<UIController>().lstText[3].text = "" + soBaoActive;
                                     data.GetComponent<DataManager>().soTien = data.GetComponent<DataManager>().soTien - 15;
                                     PlayerPrefs.SetInt("SOTIEN", data.GetComponent<DataManager>().soTien);
                                     PlayerPrefs.Save();
-                                    data.GetComponent<DataManager>().txt_money.text = ("" + PlayerPrefs.GetInt("SOTIEN"));
+                                    data.GetComponent<DataManager>().txt_money.text = "" + PlayerPrefs.GetInt("SOTIEN");
                                     break;
                                 }
                             }

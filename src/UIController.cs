@@ -84,9 +84,9 @@ public class UIController : MonoBehaviour
         PlayerPrefs.SetInt("CHECKHD", 1);
         PlayerPrefs.Save();
         // A missing KEY_DAY reads as 0, so the first call stores day 1.
-        int getDay = PlayerPrefs.GetInt("KEY_DAY");
-        getDay++;
-        PlayerPrefs.SetInt("KEY_DAY", getDay);
+        int day = PlayerPrefs.GetInt("KEY_DAY");
+        day++;
+        PlayerPrefs.SetInt("KEY_DAY", day);
         PlayerPrefs.Save();
         // Only the first animal's counters are cleared before Map1 reloads.
         thePlayer.GetComponent<PlayerController>().listCuu[0].GetComponent<CuuController>().bienPhu = 0;
@@ -167,8 +167,7 @@ public class UIController : MonoBehaviour
     /// </summary>
     public void NewGame()
     {
-        int BuyCuu = 3;
-        PlayerPrefs.SetInt("KEY_SOCUUACTIVE", BuyCuu);
+        PlayerPrefs.SetInt("KEY_SOCUUACTIVE", 3);
         PlayerPrefs.Save();
         PlayerPrefs.DeleteKey("SOTUILONG");
         PlayerPrefs.DeleteKey("SOTUI");
@@ -346,8 +345,7 @@ public class UIController : MonoBehaviour
             inMap1 = false;
             inMap3 = false;
 
-            int checkHD = PlayerPrefs.GetInt("CHECKHD");
-            if (checkHD != 0)
+            if (PlayerPrefs.GetInt("CHECKHD") != 0)
             {
                 btnMap1.enabled = true;
                 btnMap2.enabled = false;
@@ -387,9 +385,9 @@ public class UIController : MonoBehaviour
             TimeRotationControl.timeIncrease = 0f;
             if (thePlayer.GetComponent<ControllerMap2>().timeRotationDry.activeInHierarchy)
             {
-                // This loop expects at least 4 active Image children under the dry timer and under
-                // each mission icon. With fewer, indexing throws. Only the component's enabled
-                // flag changes, so the same children are found on each call.
+                // This loop expects at least 4 active Images, the object's own included, in the dry
+                // timer and in each mission icon. With fewer, indexing throws. Only the component's
+                // enabled flag changes, so the same children are found on each call.
                 for (int i = 0; i < 4; i++)
                 {
                     Image[] timeFull = thePlayer.GetComponent<ControllerMap2>().timeRotationDry.GetComponentsInChildren<Image>();
@@ -496,8 +494,7 @@ public class UIController : MonoBehaviour
             inMap1 = true;
             inMap2 = false;
             inMap3 = false;
-            int checkHD = PlayerPrefs.GetInt("CHECKHD");
-            if (checkHD != 0)
+            if (PlayerPrefs.GetInt("CHECKHD") != 0)
             {
                 btnMap1.enabled = false;
                 btnMap2.enabled = true;

@@ -17,8 +17,8 @@ public class UIcontrol : MonoBehaviour {
 	public GameObject pn_Exit;
 
 	void Start () {
-		Setup1 ();
-		Setup2 ();
+		SetupSoundButton ();
+		SetupMusicButton ();
 	}
 
 	public void SoundClick ()
@@ -61,9 +61,10 @@ public class UIcontrol : MonoBehaviour {
 		Application.OpenURL("market://details?id=com.SheepFarm");
 	}
 	/// <summary>
-	/// Setup1 and Setup2 use the same default of 1, so the icons match what the toggles read.
+	/// SetupSoundButton and SetupMusicButton use the same default of 1, so the icons match what the
+	/// toggles read.
 	/// </summary>
-	private void Setup1 ()
+	private void SetupSoundButton ()
 	{
 		int checkSound = PlayerPrefs.GetInt (Constains.KEY_SOUND, 1);
 		if (checkSound == 1) {
@@ -72,7 +73,7 @@ public class UIcontrol : MonoBehaviour {
 			soundButton.GetComponent<Image> ().sprite = soundOffSprite;
 		}
 	}
-	public void Setup2()
+	public void SetupMusicButton()
 	{
 		int checkMusic = PlayerPrefs.GetInt (Constains.KEY_MUSIC, 1);
 		if (checkMusic == 1) {

@@ -63,7 +63,7 @@ public class ControllerMap2 : MonoBehaviour
                 .listItems[10].transform.GetChild(i).gameObject.SetActive(true);
         }
 
-        // CHECKHD of 0 means the tutorial has not started. This forces day 1, three sacks, and
+        // CHECKHD of 0 means the tutorial is not finished. This forces day 1, three sacks, and
         // only the first sheep, whatever was restored above.
         if (isHuongDan == 0)
         {
@@ -144,14 +144,14 @@ public class ControllerMap2 : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs tutorial step nextHD only while a == 0, i.e. while CHECKHD reports the tutorial as
+    /// Runs tutorial step nextHD only while checkHD == 0, i.e. while CHECKHD reports the tutorial as
     /// unfinished. Most steps enable the collider of exactly one listItems entry, disable all
     /// others, and swap which listHD hint is visible.
     /// </summary>
-    public void HD(int a, int nextHD)
+    public void HD(int checkHD, int nextHD)
     {
         
-        if (a == 0)
+        if (checkHD == 0)
         {
             switch (nextHD)
             {
@@ -500,16 +500,13 @@ public class ControllerMap2 : MonoBehaviour
                         UIObj.GetComponent<UIController>().btnMap2.enabled = false;
                         UIObj.GetComponent<UIController>().btnMap3.enabled = true;
 
-                        var isActCuu = 3;
-                        PlayerPrefs.SetInt("KEY_SOCUUACTIVE", isActCuu);
+                        PlayerPrefs.SetInt("KEY_SOCUUACTIVE", 3);
                         PlayerPrefs.Save();
                         
-                        var isActwool = 1;
-                        PlayerPrefs.SetInt("KEY_SOSUAACTIVE", isActwool);
+                        PlayerPrefs.SetInt("KEY_SOSUAACTIVE", 1);
                         PlayerPrefs.Save();
 
-                        var isActStar = 3;
-                        PlayerPrefs.SetInt("KEY_SOBAOACTIVE", isActStar);
+                        PlayerPrefs.SetInt("KEY_SOBAOACTIVE", 3);
                         PlayerPrefs.Save();
 
                         print("so cuu : " + PlayerPrefs.GetInt("KEY_SOCUUACTIVE"));
@@ -773,8 +770,8 @@ public class ControllerMap2 : MonoBehaviour
                 {
                     this.gameObject.GetComponent<PlayerController>().listItems[10].gameObject.transform.GetChild(i)
                         .gameObject.SetActive(true);
-                    var KEY_SUA = PlayerPrefs.GetInt("KEY_SOSUAACTIVE");
-                    PlayerPrefs.SetInt("KEY_SOSUAACTIVE", ++KEY_SUA);
+                    var soSua = PlayerPrefs.GetInt("KEY_SOSUAACTIVE");
+                    PlayerPrefs.SetInt("KEY_SOSUAACTIVE", ++soSua);
                     PlayerPrefs.Save();
 
                     this.gameObject.GetComponent<PlayerController>().haveMilk = false;

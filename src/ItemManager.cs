@@ -21,7 +21,7 @@ public class ItemManager : MonoBehaviour {
     public Sprite[] lstSprwool;
     public GameObject[] lstThungCanhBeNuoc;
     private int items;
-    int b;
+    int checkHD;
     public GameObject[] listThugInNendat;
     GameObject audioSound;
     public SoundChange mscriptSound;
@@ -46,7 +46,7 @@ public class ItemManager : MonoBehaviour {
         canClick = true;
         // A saved CHECKHD of 0 selects the guided wool-bag flow for the ground click; any other
         // value uses PickBag. It is read once here, so changes later in the scene are not seen.
-        b = PlayerPrefs.GetInt("CHECKHD");
+        checkHD = PlayerPrefs.GetInt("CHECKHD");
     }
     /// <summary>
     /// Matches by substring in the order below, and a later match overwrites an earlier one. For
@@ -167,19 +167,19 @@ public class ItemManager : MonoBehaviour {
                         // One stored bag is used up: the first visible bag icon out of three is
                         // hidden, then the first hidden slot out of sixteen in gmTui is filled. At
                         // 0 bags nothing changes but the tutorial step still runs.
-                        int baoKichhoat1 = PlayerPrefs.GetInt("KEY_SOBAOACTIVE");
-                        print("So bao ban dau" + baoKichhoat1);
-                        if (baoKichhoat1 > 0) {
+                        int baoKichhoat = PlayerPrefs.GetInt("KEY_SOBAOACTIVE");
+                        print("So bao ban dau" + baoKichhoat);
+                        if (baoKichhoat > 0) {
                             // update design bao
                             for (int i = 0; i < 3; i++) {
                                 if (theplayer.GetComponent<StarManager>().listBao[i].activeInHierarchy == true) {
                                     theplayer.GetComponent<StarManager>().listBao[i].SetActive(false);
                                     // Decremented once per click because of the break, e.g. 2
                                     // becomes 1.
-                                    --baoKichhoat1;
-                                    PlayerPrefs.SetInt("KEY_SOBAOACTIVE", baoKichhoat1);
+                                    --baoKichhoat;
+                                    PlayerPrefs.SetInt("KEY_SOBAOACTIVE", baoKichhoat);
                                     PlayerPrefs.Save();
-                                    print("so Bao Sau do: " + baoKichhoat1);
+                                    print("so Bao Sau do: " + baoKichhoat);
                                     break;
                                 }
                             }
@@ -194,13 +194,13 @@ public class ItemManager : MonoBehaviour {
                             }
                         }
                         else {
-                            baoKichhoat1 = 0;
+                            baoKichhoat = 0;
                         }
 
                         nhanvat.GetComponent<ControllerMap2>().HD(PlayerPrefs.GetInt("CHECKHD"), 9);
                         break;
                     case 12:
-                        if (b == 0) {
+                        if (checkHD == 0) {
                             if (nhanvat.GetComponent<PlayerController>().KEY_ITEM_FOLLOW_CHARACTER == "chaulong") {
                                 //Chau long doi thanh tui len
                                 print("abc");
@@ -259,12 +259,12 @@ public class ItemManager : MonoBehaviour {
                             theplayer.Wash();
                             for (int i = 0; i < 3; i++) {
                                 // Swaps the first visible tub to the second wool sprite and lowers
-                                // the THUNGCANHBE count by one. The sprite1 check passes whenever
+                                // the THUNGCANHBE count by one. The sprWool check passes whenever
                                 // lstSprwool[0] is assigned.
                                 if(gmThungWool.transform.GetChild(i).gameObject.activeSelf == true) {
-                                    Sprite sprite1 = lstSprwool[0];
-                                    gmThungWool.transform.GetChild(i).gameObject.GetComponent<SpriteRenderer>().sprite = sprite1;
-                                    if (sprite1 != null) {
+                                    Sprite sprWool = lstSprwool[0];
+                                    gmThungWool.transform.GetChild(i).gameObject.GetComponent<SpriteRenderer>().sprite = sprWool;
+                                    if (sprWool != null) {
                                         gmThungWool.transform.GetChild(i).gameObject.GetComponent<SpriteRenderer>().sprite = lstSprwool[1];
                                         int thungSau = PlayerPrefs.GetInt("THUNGCANHBE");
                                         thungSau--;
@@ -349,7 +349,7 @@ public class ItemManager : MonoBehaviour {
                         // tutorial step is sent even while the timer is still running.
                         if (nhanvat.GetComponent<PlayerController>().KEY_WOOL == "washok") {
                             if (nhanvat.GetComponent<ControllerMap2>().timeRotationDry.activeInHierarchy == false) {
-                                #region khi say xong cai quan trang bi mat -> update 8h
+                                #region khi say xong cai quan trang bi mat
 
                                 nhanvat.GetComponent<PlayerController>().KEY_ITEM_FOLLOW_CHARACTER = "woolclean";
                                 nhanvat.GetComponent<Animator>().SetBool("Idle_Nor", false);
@@ -410,10 +410,8 @@ public class ItemManager : MonoBehaviour {
                         // At lstPosMap1[13] this begins the harvest; anywhere else it runs the dry
                         // step.
                         if (nhanvat.transform.position == nhanvat.GetComponent<PlayerController>().lstPosMap1[13].position) {
-                            #region rework thu hoach tu tu =)
                             nhanvat.GetComponent<PlayerController>().KEY_ITEM_FOLLOW_CHARACTER = "GOMAKEWOOL";
                             nhanvat.GetComponent<ControllerMap2>().checkGoMakeWool();
-                            #endregion
 
                         }
                         else {

@@ -78,9 +78,9 @@ public partial class PlayerController : MonoBehaviour
                 break;
             case 2:
                 // When the saved CHECKHD value is 0, item and sheep colliders are not re-enabled
-                // here. Sheep 0's collider is still switched off at line 85 in that case.
-                int miss = PlayerPrefs.GetInt("CHECKHD");
-                if (miss != 0)
+                // here. Sheep 0's collider is still switched off further down in that case.
+                int checkHD = PlayerPrefs.GetInt("CHECKHD");
+                if (checkHD != 0)
                 {
                     for (int i = 0; i < listItems.Length; i++)
                     {
@@ -101,7 +101,7 @@ public partial class PlayerController : MonoBehaviour
 
                 transform.gameObject.GetComponent<ControllerMap2>().HaveChuaLong();
                 transform.gameObject.GetComponent<ControllerMap2>().HaveTuiLong();
-                if (miss == 0)
+                if (checkHD == 0)
                 {
                     listCuu[0].GetComponent<BoxCollider2D>().enabled = false;
                 }
@@ -291,8 +291,8 @@ public partial class PlayerController : MonoBehaviour
                             break;
                     }
                 }
-                // The character's sorting order is fixed at 5 after serving a sheep. Case 21 does
-                // not set it.
+                // The character's sorting order is fixed at 5 after serving a sheep. Cases 2 and 21
+                // do not set it.
                 GetComponent<SpriteRenderer>().sortingOrder = 5;
                 hoanThanhchang1(0.005744648f, -1.32f);
                 anim.SetBool("Idle_Nor", false);
@@ -916,15 +916,14 @@ public partial class PlayerController : MonoBehaviour
                 hoanThanhchang1(-1f, -1f);
                 // haveChauLong is cleared on every visit, before either branch runs.
                 haveChauLong = false;
-                int miss2 = PlayerPrefs.GetInt("SOTUILONG");
-                int misscount = gameObject.GetComponent<ControllerMap2>().countTuiLong;
+                int soTuiLong = gameObject.GetComponent<ControllerMap2>().countTuiLong;
 
                 // Taking a bag. This runs only when the basket is not carried and countTuiLong is
                 // not 0. The first active slot showing a full bag is given lstItem[11], then
                 // hidden. The count drops by one but never goes below 0, is saved, and the
                 // character then carries "tuilong". If no slot matches, the count and key are left
                 // as they were.
-                if (KEY_ITEM_FOLLOW_CHARACTER != "chaulong" && misscount != 0)
+                if (KEY_ITEM_FOLLOW_CHARACTER != "chaulong" && soTuiLong != 0)
                 {
                     for (int i = 0; i < 16; i++)
                     {
@@ -935,7 +934,7 @@ public partial class PlayerController : MonoBehaviour
                                 listItems[6].transform.GetChild(i).gameObject.GetComponent<SpriteRenderer>().sprite = lstItem[11];
                                 listItems[6].transform.GetChild(i).gameObject.SetActive(false);
 
-                                if (misscount > 0)
+                                if (soTuiLong > 0)
                                 {
                                     gameObject.GetComponent<ControllerMap2>().countTuiLong--;
                                 }
@@ -988,8 +987,7 @@ public partial class PlayerController : MonoBehaviour
             //=========================TAKE BAG LONG==================
             //=========================TAKE BUC LONG XANH ================
             case 13:
-                int mission1 = PlayerPrefs.GetInt("CHECKHD");
-                if (mission1 != 0)
+                if (PlayerPrefs.GetInt("CHECKHD") != 0)
                 {
                     for (int i = 0; i < listItems.Length; i++)
                     {
@@ -1002,8 +1000,7 @@ public partial class PlayerController : MonoBehaviour
                 }
 
 
-                // haveWool is only ever set to true here, never cleared. That happens when the
-                // check leaves a non-zero THUNGCANHBE saved.
+                // haveWool is set to true here when the check leaves a non-zero THUNGCANHBE saved.
                 transform.gameObject.GetComponent<ControllerMap2>().checkThungCanhBeNuoc();
                 if (PlayerPrefs.GetInt("THUNGCANHBE") != 0)
                 {
@@ -1031,8 +1028,7 @@ public partial class PlayerController : MonoBehaviour
             //=========================TAKE BUC LONG XANH ====================
             //=========================PHOI SAY LONG  ========================
             case 14:
-                int missionSay = PlayerPrefs.GetInt("CHECKHD");
-                if (missionSay != 0)
+                if (PlayerPrefs.GetInt("CHECKHD") != 0)
                 {
                     for (int i = 0; i < listItems.Length; i++)
                     {

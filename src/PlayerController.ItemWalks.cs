@@ -156,8 +156,8 @@ public partial class PlayerController : MonoBehaviour
                          () => { goChangeItem(); }
                      );
                 break;
-            // This is the longest route: 0, then 1, then 2, 1s per leg, with callbacks at 1s, 2s
-            // and 3s, each at the end of a leg.
+            // This route goes 0, then 1, then 2, 1s per leg, with callbacks at 1s, 2s and 3s,
+            // each at the end of a leg.
             case 24:
 
                 hoanThanhchang1(1, 1);

@@ -8,8 +8,8 @@ public partial class PlayerController : MonoBehaviour {
 
 	// Run back to position (Map 1)
 	IEnumerator runBackMission (float t, int cuuso) {
-		// Runs after a delay of t seconds, so UI clicks stay blocked until the wait ends; cuuso
-		// picks the sheep in listCuu and the matching case below.
+		// Runs after a delay of t seconds and then reopens UI clicks; cuuso picks the sheep in
+		// listCuu and the matching case below.
 		yield return new WaitForSeconds (t);
 		UIController.canClickUI = true;
 		// Outside Map 1 only the shared tail runs: the carried item is restored and every animator
@@ -20,8 +20,7 @@ public partial class PlayerController : MonoBehaviour {
 				// CHECKHD of zero gates the HD calls, and in that branch HD always receives zero
 				// as its first argument. dem1 from 1 to 4 sends 2 to 5, 5 sends 7, 6 sends 8; 6 is
 				// never passed, and other dem1 values call nothing.
-				int checkPP6 = PlayerPrefs.GetInt ("CHECKHD");
-				if (checkPP6 == 0){
+				if (PlayerPrefs.GetInt ("CHECKHD") == 0){
 					if (dem1 == 1) {
 						gameObject.GetComponent<ControllerMap2> ().HD (PlayerPrefs.GetInt ("CHECKHD"), 2);
 					}
@@ -122,7 +121,7 @@ public partial class PlayerController : MonoBehaviour {
 						listItems [i].GetComponent<BoxCollider2D> ().enabled = true;
 					}
 					// Sheep 2 and 3 also set the character's facing and stop the walk animation
-					// here, while the other sheep do not.
+					// here; sheep 4 does so only in its milk branch, and sheep 0, 1 and 5 do not.
 					hoanThanhchang1 (1, 1);
 					anim.SetBool ("isWalkingNor", false);
 					//load item
@@ -266,7 +265,7 @@ public partial class PlayerController : MonoBehaviour {
 		var mySequence = DOTween.Sequence ();
 
 		// dem picks a path through the lstPosMap1 waypoints, and every path ends at waypoint 4
-		// before goChangeItem runs. Case 4 swaps the item at once without moving, and any dem with
+		// with goChangeItem as its last callback. Case 4 swaps the item at once without moving, and any dem with
 		// no case does nothing after the setup above.
 		switch (dem) {
 			//go to bottle and back to positionbag(bottom)
@@ -385,8 +384,8 @@ public partial class PlayerController : MonoBehaviour {
 	public void DryWool(){
 		CheckPosChar ();
 		UIController.canClickUI = false;
-		// Only DryWool starts the walk animation itself; the other two methods rely on the
-		// animator state already set.
+		// Only DryWool sets isWalkingNor directly; PickBag and WashWool leave the walking bools
+		// to hoanThanhchang1.
 		anim.SetBool ("isWalkingNor", true);
 		GetComponent<StarManager> ().mScriptChangeSound.PlayAudio ();
 		var mySequence = DOTween.Sequence ();

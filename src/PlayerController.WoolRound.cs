@@ -21,7 +21,6 @@ public partial class PlayerController : MonoBehaviour
         {
             StarManager.countStar++;
         }
-        int day = PlayerPrefs.GetInt("CHECKHD");
         int soLen = PlayerPrefs.GetInt("KEY_SOLENACTIVE");
         // Each finished round adds one wool to the saved count that the shop reads and sells from.
         soLen++;
@@ -48,9 +47,8 @@ public partial class PlayerController : MonoBehaviour
             audio1.Play();
         }
 
-        // CHECKHD is read again here; when it is 0 the saved sheep count is reset to 3.
-        int checkPP3 = PlayerPrefs.GetInt("CHECKHD");
-        if (checkPP3 == 0)
+        // When CHECKHD is 0, the saved sheep count is reset to 3.
+        if (PlayerPrefs.GetInt("CHECKHD") == 0)
         {
             PlayerPrefs.SetInt("KEY_SOCUU", 3);
             PlayerPrefs.Save();
@@ -172,8 +170,7 @@ public partial class PlayerController : MonoBehaviour
     }
     void godryEnd()
     {
-        // Snaps to spot 13 instead of waiting for the tween to finish there; the walk itself ends
-        // at spot 14.
+        // Snaps to spot 13; the walk itself ended at spot 14 a second earlier.
         transform.position=lstPosMap1[13].transform.position;
         anim.SetBool("Idle_Nor", true);
         anim.SetBool("Idle_item", false);
@@ -221,8 +218,8 @@ public partial class PlayerController : MonoBehaviour
     }
 
     /// <summary>
-    /// Exact Vector3 equality match; if several spots share a position the last index wins, and dem
-    /// is left unchanged when none match.
+    /// Vector3 == match (it allows a tiny tolerance); if several spots share a position the last
+    /// index wins, and dem is left unchanged when none match.
     /// </summary>
     public void CheckPosChar()
     {
